@@ -1,0 +1,50 @@
+/*
+ * When a node in the Player group enters, its level, money and experience are written as text to
+ * file paths held on that player, and only then is the exported nextScene loaded.
+ */
+using Godot;
+using System.IO;
+
+public partial class Area2D : Godot.Area2D
+{
+	[Export] public string nextScene;
+	private PlayerScript swordPlayer;
+	private PlayerScriptSpear spearPlayer;
+
+	public override void _Ready()
+	{
+		AddToGroup("AreaChange");
+	}
+
+	// Called every frame. 'delta' is the elapsed time since the previous frame.
+	public override void _Process(double delta)
+	{
+
+	}
+
+	public void OnAreaEntered(Node body)
+	{
+		// Other bodies are ignored. A Player that is neither script type still changes the scene
+		// but saves nothing.
+		if(body.IsInGroup("Player"))
+		{
+			if(body is PlayerScript)
+			{
+				swordPlayer = (PlayerScript)body;
+				File.WriteAllText(swordPlayer.Level, swordPlayer.level.ToString());
+				File.WriteAllText(swordPlayer.money, swordPlayer.Money.ToString());
+				File.WriteAllText(swordPlayer.exp, swordPlayer.Experience.ToString());
+
+			}
+			else if (body is PlayerScriptSpear)
+			{
+				spearPlayer = (PlayerScriptSpear)body;
+				File.WriteAllText(spearPlayer.Level, spearPlayer.level.ToString());
+				File.WriteAllText(spearPlayer.money, spearPlayer.Money.ToString());
+				File.WriteAllText(spearPlayer.exp, spearPlayer.Experience.ToString());
+			}
+			GetTree().ChangeSceneToFile(nextScene);
+
+		}
+	}
+}
