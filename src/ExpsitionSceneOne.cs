@@ -41,6 +41,7 @@ public partial class ExpsitionSceneOne : Control
 			labelTwo.Visible = false;
 			labelThree.Visible = true;
 			timesClicked ++;
+			canClick = false;
 		}
 		if(Input.IsActionJustPressed("Block") && timesClicked == 2 && canClick)
 		{

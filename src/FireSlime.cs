@@ -37,7 +37,7 @@ public partial class FireSlime : CharacterBody2D
 	Random shouldUse = new Random();
 	Random shouldUSeFirewall = new Random();
 	int canUse;
-	string weapon = "playerData/WeaponID.txt";
+	string weapon = "playerData/WeaponId.txt";
 
 	public override void _Ready()
 	{

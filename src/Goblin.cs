@@ -80,7 +80,7 @@ public partial class Goblin : CharacterBody2D
     /// <summary>
     /// Relative path, so it resolves against the process working directory.
     /// </summary>
-    private string weapon = "playerData/WeaponID.txt";
+    private string weapon = "playerData/WeaponId.txt";
 
 
     public override void _Ready()

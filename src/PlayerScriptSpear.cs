@@ -31,7 +31,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	public string Level = "playerData/Level.txt";
 	public string exp = "playerData/Experience.txt";
 	public string money = "playerData/Money.txt";
-	public string weaponFile = "playerData/WeaponID";
+	public string weaponFile = "playerData/WeaponId.txt";
 	public string potionFile = "playerData/potCount.txt";
 
 	public int Money = 100;
@@ -122,7 +122,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			string answer = File.ReadAllText(weaponFile);
 			if(answer == "1165")
 			{
-				baseDamage += 500;
+				damage += 500;
 			}
 		}
 		
@@ -372,8 +372,8 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				CollisionLayer = 2;
 				SetCollisionLayerValue(2, false);
 				SetCollisionLayerValue(1, true);
-				SetCollisionMaskValue(2, true);
-				SetCollisionMaskValue(1, false);
+				SetCollisionMaskValue(2, false);
+				SetCollisionMaskValue(1, true);
 				canDash = false;
 			}
 			

@@ -22,11 +22,11 @@ public override void _Ready()
 		// Only the first line of the chosen-weapon file is read; an empty file leaves weapon null,
 		// so neither picture is shown.
 		weapon = File.ReadLines(weaponChosen).ElementAtOrDefault(linetoRead - 1);
-		// Creates the weapon file with placeholder text only if it is absent; an existing file is
-		// left untouched.
+		// Creates the weapon file with the placeholder 0, which is no weapon id, only if it is absent;
+		// an existing file is left untouched.
 		if (!File.Exists(weaponFile))
 		{
-			File.WriteAllText(weaponFile,"Nothing here yet");
+			File.WriteAllText(weaponFile,"0");
 		}
 		
 		// Money.txt must exist and hold only an integer, or reading it here throws.

@@ -29,7 +29,7 @@ public partial class SlimeEnemy : CharacterBody2D
 	bool CanHitWhileColliding, hasBeenHit;
 	Random shouldUse = new Random();
 	int canUse;
-	string weapon = "playerData/WeaponID.txt";
+	string weapon = "playerData/WeaponId.txt";
     public override void _Ready()
     {
 		//Finds the assigned values.
@@ -138,7 +138,7 @@ public partial class SlimeEnemy : CharacterBody2D
 				//If the player attacks while colliding with it, it takes damage.
 				if (playerScript.isAttacking == true && hasBeenHit == false)
 				{
-					health -= playerScript.damage -= increasedDefense;
+					health -= playerScript.damage - increasedDefense;
 					hasBeenHit = true;
 				}
 
@@ -154,7 +154,7 @@ public partial class SlimeEnemy : CharacterBody2D
 			{
 				if (spearPlayer.isAttacking == true && hasBeenHit == false)
 				{
-					health -= spearPlayer.damage -= increasedDefense;
+					health -= spearPlayer.damage - increasedDefense;
 					hasBeenHit = true;
 					GD.Print("Should lose HP");
 				}
@@ -268,6 +268,11 @@ public partial class SlimeEnemy : CharacterBody2D
 			{
 				spearPlayer.Experience += 1_000;
 				spearPlayer.Money += 1_000;
+				string bossProgress = "playerData/AreaOneProgress.txt";
+				if (System.IO.File.Exists(bossProgress) == false)
+				{
+					System.IO.File.WriteAllText(bossProgress, 1.ToString());
+				}
 				QueueFree();
 			}
 			// If neither player reference is set, health at zero gives no reward and the enemy is

@@ -37,9 +37,8 @@ public partial class SpawnEnemies : Node2D
 			// This gives 1 to 10 inclusive.
 			int randomType = chooseType.Next(1, 11);
 
-			// Only roll 1 depends on the slimes flag. Rolls 4, 5, 7 and 10 spawn a slime even when
-			// the flag is off.
-			if((slimes == true && randomType == 1) || randomType == 4 || randomType == 5 || randomType == 7 || randomType == 10)
+			// The slimes flag gates every slime roll: 1, 4, 5, 7 and 10.
+			if(slimes == true && (randomType == 1 || randomType == 4 || randomType == 5 || randomType == 7 || randomType == 10))
 			{
 				// Rolls 1, 4 and 7 give a plain slime, and rolls 5 and 10 give a fire slime.
 				if(randomType == 1 || randomType == 4 || randomType == 7)
