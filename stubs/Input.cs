@@ -5,8 +5,8 @@ using System.Collections.Generic;
 
 namespace Godot
 {
-	public enum Key : long { None = 0, Space = 32 }
-	public enum MouseButton : long { None = 0, Left = 1 }
+	public enum Key : long { Space = 32 }
+	public enum MouseButton : long { None = 0 }
 
 	public class InputEvent { }
 

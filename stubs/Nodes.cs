@@ -8,7 +8,6 @@ namespace Godot
 		public bool Visible { get; set; } = true;
 
 		public void Hide() => Visible = false;
-		public void Show() => Visible = true;
 	}
 
 	public class Control : CanvasItem
@@ -47,20 +46,16 @@ namespace Godot
 
 	public class AnimatedSprite2D : Node2D
 	{
-		bool playing;
-
 		public StringName Animation { get; set; } = "default";
 		public bool FlipH { get; set; }
 
-		public bool IsPlaying() => playing;
-
+		/// <summary>Plays the named animation, or the current one; nothing is drawn here.</summary>
 		public void Play(StringName name = null)
 		{
 			if (!string.IsNullOrEmpty(name))
 			{
 				Animation = name;
 			}
-			playing = true;
 		}
 	}
 

@@ -1,0 +1,87 @@
+using Godot;
+using Xunit;
+
+// Job 11: slimes, fire slimes and goblins against the sword and spear heroes.
+public class EnemyTests : GameTest
+{
+	[Fact]
+	public void SlimeChasesHitsEveryTwoSecondsAndPaysOnDeath()
+	{
+		Game game = Play(Scenes.Prologue);
+		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
+		SlimeEnemy slime = Add<SlimeEnemy>(game, Scenes.SlimeScene);
+		slime.Position = new Vector2(600, 300);
+		game.Call("Slime", "OnPlayerEntered", HeroPath);
+		game.Call("Slime", "OnHitTaken", HeroPath);
+		hero.canbeHit = true;
+		float health = hero.health;
+		game.Step();
+		Assert.True(slime.Position.X < 600);
+		game.Step(124);
+		Assert.Equal(health - 20, hero.health);
+		game.Step(100);
+		Assert.Equal(health - 20, hero.health);
+		game.Step(30);
+		Assert.Equal(health - 40, hero.health);
+
+		slime.health = 0;
+		game.Step();
+		Assert.InRange(hero.Experience, 45, 69);
+		Assert.InRange(hero.Money, 145, 159);
+		Assert.False(slime.IsInsideTree());
+		Assert.True(game.Get<Node>("Health Potion").IsInGroup("HealthPotion"));
+	}
+
+	[Theory]
+	[InlineData("Sword", "Sword of Power")]
+	[InlineData("Spear", "Strong Thrust")]
+	public void BossDeathOpensAreaOneTwo(string weapon, string ability)
+	{
+		Game game = Play(Scenes.AreaOneOne, weapon, ability);
+		game.Call("Boss", "OnPlayerEntered", HeroPath);
+		game.Get<SlimeEnemy>("Boss").health = 0;
+		game.Step();
+		Assert.Equal("1", Saved("AreaOneProgress.txt"));
+	}
+
+	[Fact]
+	public void HunterWeaponToughensEnemiesWithoutWeakeningTheHero()
+	{
+		Save("WeaponId.txt", 1165);
+		Game game = Play(Scenes.Prologue);
+		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
+		SlimeEnemy slime = Add<SlimeEnemy>(game, Scenes.SlimeScene);
+		Assert.Equal(1300, slime.health);
+		Assert.Equal(1800, Add<FireSlime>(game, Scenes.FireSlimeScene).health);
+		Assert.Equal(4200, Add<Goblin>(game, Scenes.GoblinScene).health);
+		game.Call("Slime", "OnPlayerEntered", HeroPath);
+		game.Call("Slime", "OnHitTaken", HeroPath);
+		game.Press("attack");
+		game.Step();
+		Assert.Equal(1300 - (600 - 250), slime.health);
+		Assert.Equal(600, hero.damage);
+	}
+
+	[Fact]
+	public void FireWallFreesItselfAfterTenSecondsAndRearms()
+	{
+		Game game = Play(Scenes.Prologue);
+		FireSlime fireSlime = Add<FireSlime>(game, Scenes.FireSlimeScene);
+		game.Call("Fire Slime", "OnPlayerEntered", HeroPath);
+		FireWallScript wall = null;
+		for (int i = 0; i < 900 && wall == null; i++)
+		{
+			game.Step();
+			wall = fireSlime.GetChild(fireSlime.GetChildCount() - 1) as FireWallScript;
+		}
+		Assert.False(fireSlime.canUseFirwall);
+		game.Step(590);
+		Assert.True(wall.IsInsideTree());
+		for (int i = 0; i < 20 && wall.IsInsideTree(); i++)
+		{
+			game.Step();
+		}
+		Assert.False(wall.IsInsideTree());
+		Assert.True(fireSlime.canUseFirwall);
+	}
+}
