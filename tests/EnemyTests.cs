@@ -9,10 +9,8 @@ public class EnemyTests : GameTest
 	{
 		Game game = Play(Scenes.Prologue);
 		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
-		SlimeEnemy slime = Add<SlimeEnemy>(game, Scenes.SlimeScene);
+		SlimeEnemy slime = SlimeOnHero(game);
 		slime.Position = new Vector2(600, 300);
-		game.Call("Slime", "OnPlayerEntered", HeroPath);
-		game.Call("Slime", "OnHitTaken", HeroPath);
 		hero.canbeHit = true;
 		float health = hero.health;
 		game.Step();
@@ -50,12 +48,10 @@ public class EnemyTests : GameTest
 		Save("WeaponId.txt", 1165);
 		Game game = Play(Scenes.Prologue);
 		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
-		SlimeEnemy slime = Add<SlimeEnemy>(game, Scenes.SlimeScene);
+		SlimeEnemy slime = SlimeOnHero(game);
 		Assert.Equal(1300, slime.health);
 		Assert.Equal(1800, Add<FireSlime>(game, Scenes.FireSlimeScene).health);
 		Assert.Equal(4200, Add<Goblin>(game, Scenes.GoblinScene).health);
-		game.Call("Slime", "OnPlayerEntered", HeroPath);
-		game.Call("Slime", "OnHitTaken", HeroPath);
 		game.Press("attack");
 		game.Step();
 		Assert.Equal(1300 - (600 - 250), slime.health);

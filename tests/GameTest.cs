@@ -46,6 +46,15 @@ public abstract class GameTest : IDisposable
 		return node;
 	}
 
+	// A slime chasing and touching the hero of the current level.
+	protected static SlimeEnemy SlimeOnHero(Game game)
+	{
+		SlimeEnemy slime = Add<SlimeEnemy>(game, Scenes.SlimeScene);
+		game.Call("Slime", "OnPlayerEntered", HeroPath);
+		game.Call("Slime", "OnHitTaken", HeroPath);
+		return slime;
+	}
+
 	protected static void Tap(Game game, string action)
 	{
 		game.Press(action);

@@ -22,10 +22,8 @@ public class HeroTests : GameTest
 		Save("Level.txt", 2);
 		Game game = Play(Scenes.Prologue);
 		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
-		SlimeEnemy slime = Add<SlimeEnemy>(game, Scenes.SlimeScene);
 		Assert.Equal(1000, hero.health);
-		game.Call("Slime", "OnPlayerEntered", HeroPath);
-		game.Call("Slime", "OnHitTaken", HeroPath);
+		SlimeEnemy slime = SlimeOnHero(game);
 		game.Press("attack");
 		game.Step();
 		game.Release("attack");
