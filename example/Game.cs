@@ -32,24 +32,19 @@ public class Game
 		}
 	}
 
+	public void Press(string action) => Hold(action, true);
+	public void Release(string action) => Hold(action, false);
+
 	// Space is a key the scripts read directly; every other name is an input action.
-	public void Press(string action)
+	void Hold(string action, bool pressed)
 	{
 		if (action == "Space")
 		{
-			Input.ParseInputEvent(new InputEventKey { Keycode = Key.Space, Pressed = true });
+			Input.ParseInputEvent(new InputEventKey { Keycode = Key.Space, Pressed = pressed });
 		}
-		else
+		else if (pressed)
 		{
 			Input.ActionPress(action);
-		}
-	}
-
-	public void Release(string action)
-	{
-		if (action == "Space")
-		{
-			Input.ParseInputEvent(new InputEventKey { Keycode = Key.Space, Pressed = false });
 		}
 		else
 		{

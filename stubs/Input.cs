@@ -51,13 +51,16 @@ namespace Godot
 
 		public static void ParseInputEvent(InputEvent inputEvent)
 		{
-			if (inputEvent is InputEventKey key && key.Pressed)
+			if (inputEvent is InputEventKey key)
 			{
-				keys.Add(key.Keycode);
-			}
-			else if (inputEvent is InputEventKey released)
-			{
-				keys.Remove(released.Keycode);
+				if (key.Pressed)
+				{
+					keys.Add(key.Keycode);
+				}
+				else
+				{
+					keys.Remove(key.Keycode);
+				}
 			}
 		}
 
