@@ -112,10 +112,10 @@ public partial class PlayerScript : CharacterBody2D
 		level = int.Parse(levelType);
 		Money = int.Parse(System.IO.File.ReadAllText(money));
 		
-		// Each saved level adds 300 base health and 100 to the experience threshold. For example,
-		// level 2 gives baseHealth 400 + 600 = 1000 and a threshold of 100 + 200 = 300.
+		// Each saved level adds 200 damage, 300 base health and 100 to the experience threshold. For
+		// example, level 2 gives baseHealth 400 + 600 = 1000 and a threshold of 100 + 200 = 300.
 		for(int i = 0; i < level; i++){
-			baseDamage += 200;
+			damage += 200;
 			baseHealth += 300;
 			experienceNeededtolevelup += 100;
 	
@@ -141,7 +141,7 @@ public partial class PlayerScript : CharacterBody2D
 			canUseAbilityOne = true;
 
 		}
-		if(ability == "Burst of Hate"){
+		else if(ability == "Burst of Hate"){
 			BurstofHate = true;
 			PowerSword = false;
 			abilityOneBaseDuration = abilityOneDuration;
@@ -181,30 +181,30 @@ public partial class PlayerScript : CharacterBody2D
     public override void _Process(double delta)
     {
 		 CollisionShape2D collisionShape2D = GetNode<CollisionShape2D>("CollisionShape2D");
-         // Only one branch runs per frame. Right, left, up and down are tested in that order, and
-         // the first held action wins.
-         if(Input.IsActionPressed("move_right") && canMove){
+         // Only one branch runs per frame. A single held direction takes its own branch, and two held
+         // directions on different axes take a diagonal branch below.
+         if(Input.IsActionPressed("move_right") && !Input.IsActionPressed("move_up") && !Input.IsActionPressed("move_down") && canMove){
             isMovingRight = true;
             isMovingLeft = false; 
             isMovingUp = false;
             isMovingDown = false;
             PlayerMovement();
          }
-         else if(Input.IsActionPressed("move_left") && canMove){
+         else if(Input.IsActionPressed("move_left") && !Input.IsActionPressed("move_up") && !Input.IsActionPressed("move_down") && canMove){
             isMovingLeft = true;
             isMovingRight = false;
             isMovingUp = false;
             isMovingDown = false;
             PlayerMovement();
           }
-         else if(Input.IsActionPressed("move_up") && canMove){
+         else if(Input.IsActionPressed("move_up") && !Input.IsActionPressed("move_right") && !Input.IsActionPressed("move_left") && canMove){
             isMovingUp = true;
             isMovingDown = false;
             isMovingLeft = false;
             isMovingRight = false;
             PlayerMovement();  
           }
-         else if(Input.IsActionPressed("move_down") && canMove){
+         else if(Input.IsActionPressed("move_down") && !Input.IsActionPressed("move_right") && !Input.IsActionPressed("move_left") && canMove){
             isMovingDown = true;
             isMovingUp = false;
             isMovingLeft = false;
@@ -247,7 +247,7 @@ public partial class PlayerScript : CharacterBody2D
             PlayerMovement();
             GD.Print("Should move both");
          }
-         else if(Input.IsActionJustPressed("move_left") && Input.IsActionPressed("move_down") && canMove){ 
+         else if(Input.IsActionPressed("move_left") && Input.IsActionPressed("move_down") && canMove){ 
             isMovingLeft = true;
             isMovingDown = true;
             isMovingRight = false;
@@ -383,7 +383,7 @@ public partial class PlayerScript : CharacterBody2D
 		 velocity.X = 0;
 		 velocity.Y = 0;
 		 
-		 if(isMovingRight && !isAttacking){
+		 if(isMovingRight && !isMovingUp && !isMovingDown && !isAttacking){
 			velocity.X = moveSpeed;
 			animatedsprite2D.Animation = "Walk right";
 			isRight = true;
@@ -392,7 +392,7 @@ public partial class PlayerScript : CharacterBody2D
             isDown = false;
 			isIdle = false;
        }
-       else if(isMovingLeft && !isAttacking){
+       else if(isMovingLeft && !isMovingUp && !isMovingDown && !isAttacking){
 			velocity.X = -moveSpeed;
 			animatedsprite2D.Animation = "Walk left";
 			isLeft = true;
@@ -401,7 +401,7 @@ public partial class PlayerScript : CharacterBody2D
            	isDown = false;
 			isIdle = false;;
       }
-      else if(isMovingUp && !isAttacking){
+      else if(isMovingUp && !isMovingRight && !isMovingLeft && !isAttacking){
           	velocity.Y = -moveSpeed;
 			animatedsprite2D.Animation = "Walk up";
 			isUp = true;
@@ -410,7 +410,7 @@ public partial class PlayerScript : CharacterBody2D
             isRight = false;
 			isIdle = false;
       }
-      else if(isMovingDown && !isAttacking){
+      else if(isMovingDown && !isMovingRight && !isMovingLeft && !isAttacking){
          	velocity.Y = moveSpeed;
 			animatedsprite2D.Animation = "Walk down";
 			isDown = true;
@@ -613,6 +613,7 @@ public partial class PlayerScript : CharacterBody2D
 		AnimatedSprite2D animatedSprite2D = GetNode<AnimatedSprite2D>("AnimatedSprite2D");
 		AddToGroup("Blocking");
 		canbeHit = false;
+		isblocking = true;
 		if(isMovingUp || isUp){
 			animatedSprite2D.Animation = "Block Up";
 			canMove = false;
@@ -648,7 +649,7 @@ public partial class PlayerScript : CharacterBody2D
 		velocity.X = 0;
 		velocity.Y = 0;
 		if(isUp || isMovingUp){
-			velocity.Y -= moveSpeed +=  55000;
+			velocity.Y -= moveSpeed + 55000;
 			animatedSprite2D.Animation = "Dash up";
 			GD.Print("Dashing up...");
 		}

@@ -136,12 +136,12 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		
 		Money = int.Parse(File.ReadAllText(money));
 		
-		// Each saved level adds 200 to baseDamage, 300 to baseHealth and 100 to the experience
+		// Each saved level adds 200 to damage, 300 to baseHealth and 100 to the experience
 		// needed to level up. For example, at level 3 baseHealth goes from 400 to 1300 and
 		// experienceNeededtolevelup from 100 to 400.
 		for(var i = 0; i < level; i++)
 		{
-			baseDamage += 200;
+			damage += 200;
 			baseHealth += 300;
 			experienceNeededtolevelup += 100;
 		}
@@ -177,7 +177,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		}
 		
 		 
-		if(ability == "Wrath of Spear")
+		else if(ability == "Wrath of Spear")
 		{
 			wrathOfSpear = true;
 			StrongThrust = false;
@@ -222,9 +222,9 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	public override void _Process(double delta)
 	{
 		AnimatedSprite2D AnimatedSprite2D = GetNode<AnimatedSprite2D>("AnimatedSprite2D");
-		// Only the first matching branch runs, so single keys take priority in the order right,
-		// left, up, down.
-		if (Input.IsActionPressed("move_right") == true && canMove == true)
+		// Only the first matching branch runs. Two held keys on different axes skip the single-key
+		// branches and take a diagonal one.
+		if (Input.IsActionPressed("move_right") == true && Input.IsActionPressed("move_up") == false && Input.IsActionPressed("move_down") == false && canMove == true)
 			{
 				
 				isMovingRight = true;
@@ -233,7 +233,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				isMovingDown = false;
 				PlayerMovement();
 			}
-			else if (Input.IsActionPressed("move_left") == true && canMove == true)
+			else if (Input.IsActionPressed("move_left") == true && Input.IsActionPressed("move_up") == false && Input.IsActionPressed("move_down") == false && canMove == true)
 			{
 				
 				isMovingLeft = true;
@@ -242,7 +242,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				isMovingDown= false;
 				PlayerMovement();
 			}
-			else if (Input.IsActionPressed("move_up") == true && canMove == true)
+			else if (Input.IsActionPressed("move_up") == true && Input.IsActionPressed("move_right") == false && Input.IsActionPressed("move_left") == false && canMove == true)
 			{
 				isMovingUp = true;
 				isMovingDown = false;
@@ -250,7 +250,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				isMovingRight = false;
 				PlayerMovement();
 			}
-			else if (Input.IsActionPressed("move_down")== true && canMove == true)
+			else if (Input.IsActionPressed("move_down")== true && Input.IsActionPressed("move_right") == false && Input.IsActionPressed("move_left") == false && canMove == true)
 			{
 				
 				isMovingDown = true;
@@ -302,7 +302,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				PlayerMovement();
 				GD.Print("Should move both");
 			}
-			else if(Input.IsActionJustPressed("move_left") == true && Input.IsActionPressed("move_down") == true && canMove == true)
+			else if(Input.IsActionPressed("move_left") == true && Input.IsActionPressed("move_down") == true && canMove == true)
 			{
 				isMovingLeft = true;
 				isMovingDown = true;
@@ -489,7 +489,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		velocity.X = 0.0f;
 		velocity.Y = 0.0f;
 		
-		if(isMovingRight == true && isAttacking == false)
+		if(isMovingRight == true && isMovingUp == false && isMovingDown == false && isAttacking == false)
 		{
 			velocity.X = moveSpeed;
 			AnimatedSprite2D.Animation = "Walk right";
@@ -500,7 +500,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			isIdle = false;
 		
 		}
-		else if(isMovingLeft == true && isAttacking == false)
+		else if(isMovingLeft == true && isMovingUp == false && isMovingDown == false && isAttacking == false)
 		{
 			velocity.X = - moveSpeed;
 			AnimatedSprite2D.Animation = "Walk left";
@@ -510,7 +510,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			isDown = false;
 			isIdle = false;
 		}
-		else if(isMovingUp == true && isAttacking == false)
+		else if(isMovingUp == true && isMovingRight == false && isMovingLeft == false && isAttacking == false)
 		{
 			velocity.Y = - moveSpeed;
 			AnimatedSprite2D.Animation = "Walk up";
@@ -521,7 +521,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			isIdle = false;
 		
 		}
-		else if(isMovingDown == true && isAttacking == false)
+		else if(isMovingDown == true && isMovingRight == false && isMovingLeft == false && isAttacking == false)
 		{
 			velocity.Y = moveSpeed;
 			AnimatedSprite2D.Animation = "Walk down";
@@ -775,6 +775,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		
 		AddToGroup("Blocking");
 		canBeHit = false;
+		isblocking = true;
 		
 		
 		if(isMovingUp == true || isUp == true)

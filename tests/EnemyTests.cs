@@ -54,8 +54,8 @@ public class EnemyTests : GameTest
 		Assert.Equal(4200, Add<Goblin>(game, Scenes.GoblinScene).health);
 		game.Press("attack");
 		game.Step();
-		Assert.Equal(1300 - (600 - 250), slime.health);
-		Assert.Equal(600, hero.damage);
+		Assert.Equal(1300 - (800 - 250), slime.health);
+		Assert.Equal(800, hero.damage);
 	}
 
 	[Fact]

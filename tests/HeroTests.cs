@@ -23,11 +23,13 @@ public class HeroTests : GameTest
 		Game game = Play(Scenes.Prologue);
 		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
 		Assert.Equal(1000, hero.health);
+		Assert.Equal(500, hero.damage);
 		SlimeEnemy slime = SlimeOnHero(game);
+		slime.health = 1000;
 		game.Press("attack");
 		game.Step();
 		game.Release("attack");
-		Assert.Equal(300, slime.health);
+		Assert.Equal(500, slime.health);
 		Assert.True(hero.IsInGroup("Player Attack"));
 		game.Step(60);
 		Assert.False(hero.isAttacking);
@@ -68,10 +70,10 @@ public class HeroTests : GameTest
 		game.Step(601);
 		Tap(game, "Ability one");
 		Assert.Equal(450, hero.moveSpeed);
-		Assert.Equal(300, hero.damage);
+		Assert.Equal(500, hero.damage);
 		game.Step(300);
 		Assert.Equal(150, hero.moveSpeed);
-		Assert.Equal(100, hero.damage);
+		Assert.Equal(300, hero.damage);
 
 		hero.level = 4;
 		hero.health = 0;
@@ -86,7 +88,13 @@ public class HeroTests : GameTest
 		Save("WeaponId.txt", 1165);
 		Game game = Play(Scenes.SpearHero, "Spear", "Strong Thrust");
 		PlayerScriptSpear hero = (PlayerScriptSpear)game.Scene;
-		Assert.Equal(600, hero.damage);
+		Assert.Equal(800, hero.damage);
+		game.Press("move_right");
+		game.Press("move_up");
+		game.Step();
+		Assert.True(hero.Position.X > 0 && hero.Position.Y < 0);
+		game.Release("move_right");
+		game.Release("move_up");
 		Tap(game, "Ability one");
 		Assert.True(game.Get<AttackObjectHandler>("RigidBody2D").isInAttackState);
 
