@@ -10,7 +10,7 @@ public partial class FireSlime : CharacterBody2D
 	AnimatedSprite2D animatedSprite;
 	[Export] public int health = 800;
 	public bool canUseFirwall = true;
-	int damage;
+	int damage = 20;
 	[Export] public int attack = 200;
 	[Export] int boostedSpeed;
 	[Export] public PackedScene fireWall;
@@ -184,9 +184,8 @@ public partial class FireSlime : CharacterBody2D
 			decideToUse = 0;
 		}
 
-		// canUse keeps its value for 10 seconds, so a roll of 3 or 5 triggers the ability every
-		// frame with no cooldown check. A roll of 1 also needs 20 seconds of cooldown.
-		if ((abilityCooldown >= 20 && canUse == 1) || canUse == 3 || canUse == 5)
+		// A roll of 1, 3 or 5 triggers the ability once 20 seconds of cooldown have built up.
+		if (abilityCooldown >= 20 && (canUse == 1 || canUse == 3 || canUse == 5))
 		{
 			isUsingAbility = true;
 			shouldChoose = false;

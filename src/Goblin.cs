@@ -242,10 +242,8 @@ public partial class Goblin : CharacterBody2D
         }
 
 
-        // A roll of 3 or 5 fires regardless of cooldown, and 1 also needs 20 seconds since the
-        // last ability. Because the roll persists, 3 or 5 restarts the ability on the frame after
-        // each 2-second reset.
-        if((abilityCooldown >= 20 && canUse == 1) || canUse == 3 || canUse == 5)
+        // A roll of 1, 3 or 5 fires once 20 seconds have passed since the last ability.
+        if(abilityCooldown >= 20 && (canUse == 1 || canUse == 3 || canUse == 5))
         {
             isUsingAbility = true;
             shouldChoose = false;

@@ -187,7 +187,7 @@ public partial class SlimeEnemy : CharacterBody2D
 		}
 
 		//If the ability cooldown is >= 20, and the decision made could be ability 1, 3 or 5, it is then used.
-		if (abilityCooldown >= 20 && canUse == 1 || canUse == 3 || canUse == 5)
+		if (abilityCooldown >= 20 && (canUse == 1 || canUse == 3 || canUse == 5))
 		{
 			isUsingAbility = true;
 			shouldChoose = false;
@@ -238,7 +238,7 @@ public partial class SlimeEnemy : CharacterBody2D
 				// Next excludes its upper bound, so the reward ranges from lowEXP to highEXP minus
 				// one, for example 45 to 69 with the defaults.
 				playerScript.Experience += shouldUse.Next(lowEXP, highEXP);
-				playerScript.Money += shouldUse.Next(45, 60);
+				playerScript.Money += shouldUse.Next(lowMoney, highMoney);
 				// healthPot must be assigned in the editor, or this death branch fails before the
 				// enemy is freed.
 				var healthpotInstance = healthPot.Instantiate<Node2D>();

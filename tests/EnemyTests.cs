@@ -10,11 +10,19 @@ public class EnemyTests : GameTest
 		Game game = Play(Scenes.Prologue);
 		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
 		SlimeEnemy slime = SlimeOnHero(game);
-		slime.Position = new Vector2(600, 300);
+		Node2D[] enemies = { slime, Add<FireSlime>(game, Scenes.FireSlimeScene), Add<Goblin>(game, Scenes.GoblinScene) };
+		game.Call("Fire Slime", "OnPlayerEntered", HeroPath);
+		game.Call("Goblin", "OnPlayerEntered", HeroPath);
+		foreach (Node2D enemy in enemies)
+		{
+			enemy.Position = new Vector2(600, 300);
+			enemy.Set("canUse", 3);
+		}
 		hero.canbeHit = true;
 		float health = hero.health;
 		game.Step();
-		Assert.True(slime.Position.X < 600);
+		// A roll of 3 waits for the ability's cooldown: each chases at its base speed.
+		Assert.All(enemies, enemy => Assert.Equal(600 - 200 * Game.Frame, enemy.Position.X, 3));
 		game.Step(124);
 		Assert.Equal(health - 20, hero.health);
 		game.Step(100);
@@ -25,7 +33,7 @@ public class EnemyTests : GameTest
 		slime.health = 0;
 		game.Step();
 		Assert.InRange(hero.Experience, 45, 69);
-		Assert.InRange(hero.Money, 145, 159);
+		Assert.InRange(hero.Money, 150, 199);
 		Assert.False(slime.IsInsideTree());
 		Assert.True(game.Get<Node>("Health Potion").IsInGroup("HealthPotion"));
 	}
@@ -59,11 +67,16 @@ public class EnemyTests : GameTest
 	}
 
 	[Fact]
-	public void FireWallFreesItselfAfterTenSecondsAndRearms()
+	public void FireSlimeHitsOnContactAndItsWallFreesItselfAfterTenSeconds()
 	{
 		Game game = Play(Scenes.Prologue);
+		PlayerScript hero = game.Get<PlayerScript>(HeroPath);
 		FireSlime fireSlime = Add<FireSlime>(game, Scenes.FireSlimeScene);
 		game.Call("Fire Slime", "OnPlayerEntered", HeroPath);
+		game.Call("Fire Slime", "OnHitTaken", HeroPath);
+		float health = hero.health;
+		game.Step(61);
+		Assert.Equal(health - 20, hero.health);
 		FireWallScript wall = null;
 		for (int i = 0; i < 900 && wall == null; i++)
 		{
