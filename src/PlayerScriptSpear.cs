@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using Godot;
-using Godot.NativeInterop;
 
 public partial class PlayerScriptSpear : CharacterBody2D
 {

@@ -5,7 +5,6 @@
  * signals.
  */
 using Godot;
-using System.Runtime.ExceptionServices;
 
 public partial class PlayerUI : Control
 {

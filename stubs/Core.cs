@@ -4,9 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 
-namespace Godot.Collections { }
-namespace Godot.NativeInterop { }
-
 namespace Godot
 {
 	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
