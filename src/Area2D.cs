@@ -31,17 +31,17 @@ public partial class Area2D : Godot.Area2D
 			if(body is PlayerScript)
 			{
 				swordPlayer = (PlayerScript)body;
-				File.WriteAllText(swordPlayer.Level, swordPlayer.level.ToString());
-				File.WriteAllText(swordPlayer.money, swordPlayer.Money.ToString());
-				File.WriteAllText(swordPlayer.exp, swordPlayer.Experience.ToString());
+				File.WriteAllText(swordPlayer.levelFile, swordPlayer.level.ToString());
+				File.WriteAllText(swordPlayer.moneyFile, swordPlayer.Money.ToString());
+				File.WriteAllText(swordPlayer.expFile, swordPlayer.Experience.ToString());
 
 			}
 			else if (body is PlayerScriptSpear)
 			{
 				spearPlayer = (PlayerScriptSpear)body;
-				File.WriteAllText(spearPlayer.Level, spearPlayer.level.ToString());
-				File.WriteAllText(spearPlayer.money, spearPlayer.Money.ToString());
-				File.WriteAllText(spearPlayer.exp, spearPlayer.Experience.ToString());
+				File.WriteAllText(spearPlayer.levelFile, spearPlayer.level.ToString());
+				File.WriteAllText(spearPlayer.moneyFile, spearPlayer.Money.ToString());
+				File.WriteAllText(spearPlayer.expFile, spearPlayer.Experience.ToString());
 			}
 			GetTree().ChangeSceneToFile(nextScene);
 

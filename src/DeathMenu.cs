@@ -11,7 +11,7 @@ public partial class DeathMenu : Control
 {
     public PlayerScript player;
     public PlayerScriptSpear spearPlayer;
-    public string weaponXhosen = @"playerData/WeaponChosen.txt";
+    public string weaponChosen = @"playerData/WeaponChosen.txt";
     bool spear;
     bool sword;
     public override void _Ready()
@@ -19,13 +19,13 @@ public partial class DeathMenu : Control
 
         // Only the first line is read. A missing line gives null, and any value other than Sword
         // or Spear sets neither flag, so _Process never changes visibility.
-        if (File.ReadAllLines(weaponXhosen).ElementAtOrDefault(0) == "Sword")
+        if (File.ReadAllLines(weaponChosen).ElementAtOrDefault(0) == "Sword")
         {
             GD.Print("Sword player!");
             player = GetParent().GetNode("Player Spawner").GetNode("spawnPlayer").GetChild<PlayerScript>(0);
             sword = true;
         }
-        else if (File.ReadAllLines(weaponXhosen).ElementAtOrDefault(0) == "Spear")
+        else if (File.ReadAllLines(weaponChosen).ElementAtOrDefault(0) == "Spear")
         {
             spearPlayer = GetParent().GetNode("Player Spawner").GetNode("spawnPlayer").GetChild<PlayerScriptSpear>(0);
             spear = true;

@@ -36,7 +36,7 @@ public partial class FireSlime : CharacterBody2D
 	Random shouldUse = new Random();
 	Random shouldUSeFirewall = new Random();
 	int canUse;
-	string weapon = "playerData/WeaponId.txt";
+	string weaponFile = "playerData/WeaponId.txt";
 
 	public override void _Ready()
 	{
@@ -86,9 +86,9 @@ public partial class FireSlime : CharacterBody2D
 			}
 		}
 
-		if (System.IO.File.Exists(weapon))
+		if (System.IO.File.Exists(weaponFile))
 		{
-			string read = System.IO.File.ReadAllText(weapon);
+			string read = System.IO.File.ReadAllText(weaponFile);
 			// Int32.Parse throws if the file holds anything other than an integer.
 			int toInt = Int32.Parse(read);
 

@@ -80,7 +80,7 @@ public partial class Goblin : CharacterBody2D
     /// <summary>
     /// Relative path, so it resolves against the process working directory.
     /// </summary>
-    private string weapon = "playerData/WeaponId.txt";
+    private string weaponFile = "playerData/WeaponId.txt";
 
 
     public override void _Ready()
@@ -135,9 +135,9 @@ public partial class Goblin : CharacterBody2D
 
         // Bosses skip the weapon bonus; Int32.Parse throws if the file holds anything but an
         // integer.
-        if (System.IO.File.Exists(weapon) && isBoss == false)
+        if (System.IO.File.Exists(weaponFile) && isBoss == false)
         {
-            string weaponNumber = System.IO.File.ReadAllText(weapon);
+            string weaponNumber = System.IO.File.ReadAllText(weaponFile);
             int weaponInt = Int32.Parse(weaponNumber);
 
             // Only this weapon ID adds the 3000 health and 520 defense.

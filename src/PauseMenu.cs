@@ -65,17 +65,17 @@ public partial class PauseMenu : Node
 		// experience and potion count as text, each to its own file path held on the player.
 		if(swordPlayer != null)
 		{
-			File.WriteAllText(swordPlayer.Level, swordPlayer.level.ToString());
-			File.WriteAllText(swordPlayer.money, swordPlayer.Money.ToString());
-			File.WriteAllText(swordPlayer.exp, swordPlayer.Experience.ToString());
+			File.WriteAllText(swordPlayer.levelFile, swordPlayer.level.ToString());
+			File.WriteAllText(swordPlayer.moneyFile, swordPlayer.Money.ToString());
+			File.WriteAllText(swordPlayer.expFile, swordPlayer.Experience.ToString());
 			File.WriteAllText(swordPlayer.potionFile, swordPlayer.numberOfPots.ToString());
 		}
 
 		if(spearPlayer != null)
 		{
-			File.WriteAllText(spearPlayer.Level, spearPlayer.level.ToString());
-			File.WriteAllText(spearPlayer.money, spearPlayer.Money.ToString());
-			File.WriteAllText(spearPlayer.exp, spearPlayer.Experience.ToString());
+			File.WriteAllText(spearPlayer.levelFile, spearPlayer.level.ToString());
+			File.WriteAllText(spearPlayer.moneyFile, spearPlayer.Money.ToString());
+			File.WriteAllText(spearPlayer.expFile, spearPlayer.Experience.ToString());
 			File.WriteAllText(spearPlayer.potionFile, spearPlayer.numberOfPots.ToString());
 		}
 		
@@ -90,17 +90,17 @@ public partial class PauseMenu : Node
 		GetTree().ChangeSceneToFile("res://Menus/main_menu.tscn");
 		if(swordPlayer != null)
 		{
-			File.WriteAllText(swordPlayer.Level, swordPlayer.level.ToString());
-			File.WriteAllText(swordPlayer.money, swordPlayer.Money.ToString());
-			File.WriteAllText(swordPlayer.exp, swordPlayer.Experience.ToString());
+			File.WriteAllText(swordPlayer.levelFile, swordPlayer.level.ToString());
+			File.WriteAllText(swordPlayer.moneyFile, swordPlayer.Money.ToString());
+			File.WriteAllText(swordPlayer.expFile, swordPlayer.Experience.ToString());
 			File.WriteAllText(swordPlayer.potionFile, swordPlayer.numberOfPots.ToString());
 		}
 
 		if(spearPlayer != null)
 		{
-			File.WriteAllText(spearPlayer.Level, spearPlayer.level.ToString());
-			File.WriteAllText(spearPlayer.money, spearPlayer.Money.ToString());
-			File.WriteAllText(spearPlayer.exp, spearPlayer.Experience.ToString());
+			File.WriteAllText(spearPlayer.levelFile, spearPlayer.level.ToString());
+			File.WriteAllText(spearPlayer.moneyFile, spearPlayer.Money.ToString());
+			File.WriteAllText(spearPlayer.expFile, spearPlayer.Experience.ToString());
 			File.WriteAllText(spearPlayer.potionFile, spearPlayer.numberOfPots.ToString());
 		}
 
@@ -110,17 +110,17 @@ public partial class PauseMenu : Node
 	{
 		if(swordPlayer != null)
 		{
-			File.WriteAllText(swordPlayer.Level, swordPlayer.level.ToString());
-			File.WriteAllText(swordPlayer.money, swordPlayer.Money.ToString());
-			File.WriteAllText(swordPlayer.exp, swordPlayer.Experience.ToString());
+			File.WriteAllText(swordPlayer.levelFile, swordPlayer.level.ToString());
+			File.WriteAllText(swordPlayer.moneyFile, swordPlayer.Money.ToString());
+			File.WriteAllText(swordPlayer.expFile, swordPlayer.Experience.ToString());
 			File.WriteAllText(swordPlayer.potionFile, swordPlayer.numberOfPots.ToString());
 		}
 
 		if(spearPlayer != null)
 		{
-			File.WriteAllText(spearPlayer.Level, spearPlayer.level.ToString());
-			File.WriteAllText(spearPlayer.money, spearPlayer.Money.ToString());
-			File.WriteAllText(spearPlayer.exp, spearPlayer.Experience.ToString());
+			File.WriteAllText(spearPlayer.levelFile, spearPlayer.level.ToString());
+			File.WriteAllText(spearPlayer.moneyFile, spearPlayer.Money.ToString());
+			File.WriteAllText(spearPlayer.expFile, spearPlayer.Experience.ToString());
 			File.WriteAllText(spearPlayer.potionFile, spearPlayer.numberOfPots.ToString());
 		}
 
@@ -134,17 +134,17 @@ public partial class PauseMenu : Node
 	{
 		if(swordPlayer != null)
 		{
-			File.WriteAllText(swordPlayer.Level, swordPlayer.level.ToString());
-			File.WriteAllText(swordPlayer.money, swordPlayer.Money.ToString());
-			File.WriteAllText(swordPlayer.exp, swordPlayer.Experience.ToString());
+			File.WriteAllText(swordPlayer.levelFile, swordPlayer.level.ToString());
+			File.WriteAllText(swordPlayer.moneyFile, swordPlayer.Money.ToString());
+			File.WriteAllText(swordPlayer.expFile, swordPlayer.Experience.ToString());
 			File.WriteAllText(swordPlayer.potionFile, swordPlayer.numberOfPots.ToString());
 		}
 
 		if(spearPlayer != null)
 		{
-			File.WriteAllText(spearPlayer.Level, spearPlayer.level.ToString());
-			File.WriteAllText(spearPlayer.money, spearPlayer.Money.ToString());
-			File.WriteAllText(spearPlayer.exp, spearPlayer.Experience.ToString());
+			File.WriteAllText(spearPlayer.levelFile, spearPlayer.level.ToString());
+			File.WriteAllText(spearPlayer.moneyFile, spearPlayer.Money.ToString());
+			File.WriteAllText(spearPlayer.expFile, spearPlayer.Experience.ToString());
 			File.WriteAllText(spearPlayer.potionFile, spearPlayer.numberOfPots.ToString());
 		}
 		

@@ -23,9 +23,9 @@ public partial class PlayerScript : CharacterBody2D
 	public double canDashTimer;
 
 	string filepath = "playerData/Chosenability.txt";
-	public string Level = "playerData/Level.txt";
-	public string exp = "playerData/Experience.txt";
-	public string money = "playerData/Money.txt";
+	public string levelFile = "playerData/Level.txt";
+	public string expFile = "playerData/Experience.txt";
+	public string moneyFile = "playerData/Money.txt";
 	string ability;
 	string weaponFile = "playerData/WeaponId.txt";
 	public string potionFile = "playerData/potCount.txt";
@@ -80,17 +80,17 @@ public partial class PlayerScript : CharacterBody2D
 		animatedsprite2D.Animation = "Idle right";
 		//FileStuff
 		
-		if(!System.IO.File.Exists(Level)){
-			System.IO.File.WriteAllText(Level,level.ToString());
+		if(!System.IO.File.Exists(levelFile)){
+			System.IO.File.WriteAllText(levelFile,level.ToString());
 		}
 		if(!System.IO.File.Exists(potionFile)){
 			System.IO.File.WriteAllText(potionFile,0.ToString());
 		}
-		if(!System.IO.File.Exists(money)){
-			System.IO.File.WriteAllText(money,Money.ToString());
+		if(!System.IO.File.Exists(moneyFile)){
+			System.IO.File.WriteAllText(moneyFile,Money.ToString());
 		}
-		if(!System.IO.File.Exists(exp)){
-			System.IO.File.WriteAllText(exp,Experience.ToString());
+		if(!System.IO.File.Exists(expFile)){
+			System.IO.File.WriteAllText(expFile,Experience.ToString());
 		}
 		if(System.IO.File.Exists(potionFile)){
 			numberOfPots = int.Parse(System.IO.File.ReadAllText(potionFile));
@@ -106,11 +106,11 @@ public partial class PlayerScript : CharacterBody2D
 
 			}
 		}
-		string levelType = System.IO.File.ReadAllText(Level);
+		string levelType = System.IO.File.ReadAllText(levelFile);
 		GD.Print(levelType);
 		GD.Print(level);
 		level = int.Parse(levelType);
-		Money = int.Parse(System.IO.File.ReadAllText(money));
+		Money = int.Parse(System.IO.File.ReadAllText(moneyFile));
 		
 		// Each saved level adds 200 damage, 300 base health and 100 to the experience threshold. For
 		// example, level 2 gives baseHealth 400 + 600 = 1000 and a threshold of 100 + 200 = 300.
@@ -123,7 +123,7 @@ public partial class PlayerScript : CharacterBody2D
 		
 		// Experience is read after the level loop, so the threshold reflects the saved level
 		// before any level-up check runs.
-		Experience = int.Parse(System.IO.File.ReadAllText(exp));
+		Experience = int.Parse(System.IO.File.ReadAllText(expFile));
 		if(System.IO.File.Exists(filepath)){
 			ability = System.IO.File.ReadLines(filepath).ElementAtOrDefault(linetoRead-1);
 		}
@@ -355,9 +355,9 @@ public partial class PlayerScript : CharacterBody2D
 		// On death the four stats are written before the node is freed, because this node's values
 		// are lost after QueueFree.
 		if(health <= 0){
-			System.IO.File.WriteAllText(Level,level.ToString());
-			System.IO.File.WriteAllText(exp,Experience.ToString());
-			System.IO.File.WriteAllText(money,Money.ToString());
+			System.IO.File.WriteAllText(levelFile,level.ToString());
+			System.IO.File.WriteAllText(expFile,Experience.ToString());
+			System.IO.File.WriteAllText(moneyFile,Money.ToString());
 			System.IO.File.WriteAllText(potionFile,numberOfPots.ToString());
 			GD.Print("You died");
 			QueueFree();
@@ -756,9 +756,9 @@ public partial class PlayerScript : CharacterBody2D
 	/// without the hero dying.
 	/// </summary>
 	public void SaveStats(){
-		System.IO.File.WriteAllText(Level,level.ToString());
-		System.IO.File.WriteAllText(exp,Experience.ToString());
-		System.IO.File.WriteAllText(money,Money.ToString());
+		System.IO.File.WriteAllText(levelFile,level.ToString());
+		System.IO.File.WriteAllText(expFile,Experience.ToString());
+		System.IO.File.WriteAllText(moneyFile,Money.ToString());
 		System.IO.File.WriteAllText(potionFile,numberOfPots.ToString());
 	}
 }

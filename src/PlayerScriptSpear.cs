@@ -27,9 +27,9 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	
 	
 	//Teh save handler
-	public string Level = "playerData/Level.txt";
-	public string exp = "playerData/Experience.txt";
-	public string money = "playerData/Money.txt";
+	public string levelFile = "playerData/Level.txt";
+	public string expFile = "playerData/Experience.txt";
+	public string moneyFile = "playerData/Money.txt";
 	public string weaponFile = "playerData/WeaponId.txt";
 	public string potionFile = "playerData/potCount.txt";
 
@@ -99,17 +99,17 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		// Missing save files are created with the current defaults, because the reads below call
 		// ReadAllText and int.Parse on them without a check. A file with non-numeric text makes
 		// int.Parse throw.
-		if(!File.Exists(Level))
+		if(!File.Exists(levelFile))
 		{	
-			 File.WriteAllText(Level, level.ToString());
+			 File.WriteAllText(levelFile, level.ToString());
 		}
-		if(!File.Exists(money))
+		if(!File.Exists(moneyFile))
 		{
-			 File.WriteAllText(money, Money.ToString());
+			 File.WriteAllText(moneyFile, Money.ToString());
 		}
-		if(!File.Exists(exp))
+		if(!File.Exists(expFile))
 		{
-			 File.WriteAllText(exp, Experience.ToString());
+			 File.WriteAllText(expFile, Experience.ToString());
 		}
 		if(File.Exists(potionFile))
 		{
@@ -125,7 +125,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			}
 		}
 		
-		string b = File.ReadAllText(Level);
+		string b = File.ReadAllText(levelFile);
 		
 		
 		GD.Print(b);
@@ -133,7 +133,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		
 		level = int.Parse(b);
 		
-		Money = int.Parse(File.ReadAllText(money));
+		Money = int.Parse(File.ReadAllText(moneyFile));
 		
 		// Each saved level adds 200 to damage, 300 to baseHealth and 100 to the experience
 		// needed to level up. For example, at level 3 baseHealth goes from 400 to 1300 and
@@ -145,7 +145,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			experienceNeededtolevelup += 100;
 		}
 		
-		Experience = int.Parse(File.ReadAllText(exp));
+		Experience = int.Parse(File.ReadAllText(expFile));
 		
 		//cheking for abilities
 		if(File.Exists(filepath))
@@ -446,9 +446,9 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			// removes the node at the end of the frame, so the rest of this method still runs.
 			if(health <= 0)
 			{
-				File.WriteAllText(Level, level.ToString());
-			 	File.WriteAllText(exp, Experience.ToString());
-			 	File.WriteAllText(money, Money.ToString());
+				File.WriteAllText(levelFile, level.ToString());
+			 	File.WriteAllText(expFile, Experience.ToString());
+			 	File.WriteAllText(moneyFile, Money.ToString());
 				GD.Print("You died");
 				QueueFree();
 				}
@@ -960,9 +960,9 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	/// </summary>
 	public void SaveStats()
 	{
-		File.WriteAllText(Level, level.ToString());
-		File.WriteAllText(exp, Experience.ToString());
-		File.WriteAllText(money, Money.ToString());
+		File.WriteAllText(levelFile, level.ToString());
+		File.WriteAllText(expFile, Experience.ToString());
+		File.WriteAllText(moneyFile, Money.ToString());
 		
 	}
 	

@@ -6,9 +6,9 @@ public partial class Prolouguechooseability : Control
     private string ability;
  private string filepath = "playerData/Chosenability.txt";
     [Export] private string nextScene;
-    public string Level = "playerData/Level.txt";
-    public string exp = "playerData/Experience.txt";
-    public string money = "playerData/Money.txt";
+    public string levelFile = "playerData/Level.txt";
+    public string expFile = "playerData/Experience.txt";
+    public string moneyFile = "playerData/Money.txt";
     private string weaponFile = "playerData/WeaponId.txt";
     public string potCount = "playerData/potCount.txt";
     public string AreaOneProgress = "playerData/AreaOneProgress.txt";
@@ -29,9 +29,9 @@ public partial class Prolouguechooseability : Control
 		ability = "Sword of Power";
         // File.Delete does nothing when a file is absent, so a first run with no save data does
         // not throw.
-        File.Delete(Level);
-        File.Delete(exp);
-        File.Delete(money);
+        File.Delete(levelFile);
+        File.Delete(expFile);
+        File.Delete(moneyFile);
         File.Delete(weaponFile);
         File.Delete(potCount);
         File.Delete(AreaOneProgress);
@@ -44,9 +44,9 @@ public partial class Prolouguechooseability : Control
 	}
 	public void BurstOfHateChosen() {
 		ability = "Burst of Hate";
-        File.Delete(Level);
-        File.Delete(exp);
-        File.Delete(money);
+        File.Delete(levelFile);
+        File.Delete(expFile);
+        File.Delete(moneyFile);
         File.Delete(weaponFile);
         File.Delete(potCount);
         File.Delete(AreaOneProgress);
@@ -55,9 +55,9 @@ public partial class Prolouguechooseability : Control
 	}
 	public void StrongThrustChosen() {
 		ability = "Strong Thrust";
-        File.Delete(Level);
-        File.Delete(exp);
-        File.Delete(money);
+        File.Delete(levelFile);
+        File.Delete(expFile);
+        File.Delete(moneyFile);
         File.Delete(weaponFile);
         File.Delete(potCount);
         File.Delete(AreaOneProgress);
@@ -66,9 +66,9 @@ public partial class Prolouguechooseability : Control
 	}
 	public void WrathOfSpear(){ 
 		ability = "Wrath of Spear";
-        File.Delete(Level);
-        File.Delete(exp);
-        File.Delete(money);
+        File.Delete(levelFile);
+        File.Delete(expFile);
+        File.Delete(moneyFile);
         File.Delete(weaponFile);
         File.Delete(potCount);
         File.Delete(AreaOneProgress);

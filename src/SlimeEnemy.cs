@@ -29,7 +29,7 @@ public partial class SlimeEnemy : CharacterBody2D
 	bool CanHitWhileColliding, hasBeenHit;
 	Random shouldUse = new Random();
 	int canUse;
-	string weapon = "playerData/WeaponId.txt";
+	string weaponFile = "playerData/WeaponId.txt";
     public override void _Ready()
     {
 		//Finds the assigned values.
@@ -82,11 +82,11 @@ public partial class SlimeEnemy : CharacterBody2D
 			}
 		}
 		//Increases enemies health and defense if the player puchased the weapon in the shop.
-		if (System.IO.File.Exists(weapon))
+		if (System.IO.File.Exists(weaponFile))
 		{
 			if (isBoss == false)
 			{
-				string weaponData = System.IO.File.ReadAllText(weapon);
+				string weaponData = System.IO.File.ReadAllText(weaponFile);
 				// int.Parse throws if the file holds anything that is not a whole number, so this
 				// file must contain only digits.
 				int weaponBought = int.Parse(weaponData);

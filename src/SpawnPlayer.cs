@@ -8,7 +8,7 @@ public partial class SpawnPlayer : Node
 	private PackedScene playerSpear = GD.Load<PackedScene>("res://player/Player (Spear).tscn");
 	private string optionOne = "Sword";
 	private string textInFile;
-	private string decidePlayer = "playerData/WeaponChosen.txt";
+	private string weaponChosen = "playerData/WeaponChosen.txt";
 	private int lineToRead = 1;
 	[Export] string placeBelow;
 
@@ -18,7 +18,7 @@ public partial class SpawnPlayer : Node
 		// lineToRead is 1-based, so subtract one for the index. If the file has fewer lines,
 		// textInFile becomes null. The relative path resolves against the process working
 		// directory.
-		textInFile = File.ReadLines(decidePlayer).ElementAtOrDefault(lineToRead - 1);
+		textInFile = File.ReadLines(weaponChosen).ElementAtOrDefault(lineToRead - 1);
 		Node node = GetNode<Node>(placeBelow);
         	if (node != null){
 				// The match is exact and case-sensitive, so trailing spaces or a null line fall to
