@@ -8,7 +8,7 @@ public partial class FireSlime : CharacterBody2D
 	Node2D target;
 	AnimatedSprite2D animatedSprite;
 	[Export] public int health = 800;
-	public bool canUseFirwall = true;
+	public bool canUseFireWall = true;
 	int damage = 20;
 	[Export] public int attack = 200;
 	[Export] int boostedSpeed;
@@ -24,7 +24,7 @@ public partial class FireSlime : CharacterBody2D
 	bool shouldChoose;
 	bool CanHitWhileColliding;
 	bool hasBeenHit;
-	double Firewalltimer;
+	double fireWallTimer;
 	[Export] int lowEXP = 45;
 	[Export] int highEXP = 70;
 	[Export] int lowMoney = 50;
@@ -34,7 +34,7 @@ public partial class FireSlime : CharacterBody2D
 	double abilityTime = 2;
 	double attackTimer = 1;
 	Random shouldUse = new Random();
-	Random shouldUSeFirewall = new Random();
+	Random shouldUseFireWall = new Random();
 	int canUse;
 	string weaponFile = "playerData/WeaponId.txt";
 
@@ -88,11 +88,11 @@ public partial class FireSlime : CharacterBody2D
 
 		if (System.IO.File.Exists(weaponFile))
 		{
-			string read = System.IO.File.ReadAllText(weaponFile);
+			string weaponData = System.IO.File.ReadAllText(weaponFile);
 			// Int32.Parse throws if the file holds anything other than an integer.
-			int toInt = Int32.Parse(read);
+			int weaponBought = Int32.Parse(weaponData);
 
-			if (toInt == 1165)
+			if (weaponBought == 1165)
 			{
 				health += 1000;
 				increasedDefense += 450;
@@ -214,17 +214,17 @@ public partial class FireSlime : CharacterBody2D
 		{
 			
 			Vector2 direction = (target.GlobalPosition - GlobalPosition).Normalized();
-			Firewalltimer += delta;
+			fireWallTimer += delta;
 			velocity = direction * Speed;
 			
 			isMoving = true;
 
-			if (Firewalltimer >= 3 && canUseFirwall)
+			if (fireWallTimer >= 3 && canUseFireWall)
 			{
 			    int choose;
 				// This rolls 1 to 19, so a fire wall appears 2 times in 19 on each frame once the
 				// 3 second timer has passed.
-				choose = shouldUSeFirewall.Next(1,20);
+				choose = shouldUseFireWall.Next(1,20);
 				
 				if (choose == 5 || choose == 1)
 				{
@@ -236,7 +236,7 @@ public partial class FireSlime : CharacterBody2D
 					attackTimer = 0;
 					// The fire wall is used only once, since nothing shown sets this flag back to
 					// true.
-					canUseFirwall = false;
+					canUseFireWall = false;
 				}
 			}
 		}

@@ -20,7 +20,7 @@ public partial class FireWallScript : RigidBody2D
 		if (timer <= 0)
 		{
 			QueueFree();
-			parent.canUseFirwall = true;
+			parent.canUseFireWall = true;
 		}
 		
 	}

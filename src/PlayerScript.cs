@@ -42,12 +42,12 @@ public partial class PlayerScript : CharacterBody2D
 	public double blockingTimer = 1;
 	private bool canUseAbilityOne;
 	private bool usingAbilityOne;
-	private bool cnaHeal;
+	private bool canHeal;
 	private bool hasHealed;
 
 	private bool canMove;
 	public bool canbeHit;
-	private double stupidTimer;
+	private double powerSwordTimer;
 	public int numberOfPots;
 	public bool isMovingUp;
 	public bool isMovingDown;
@@ -137,7 +137,7 @@ public partial class PlayerScript : CharacterBody2D
 			BurstofHate = false;
 			abilityOneCooldown = 10;
 			abilityOneBaseCooldown = abilityOneCooldown;
-			stupidTimer = 0.1;
+			powerSwordTimer = 0.1;
 			canUseAbilityOne = true;
 
 		}
@@ -350,7 +350,7 @@ public partial class PlayerScript : CharacterBody2D
 		// Healing is armed only during an active ability, below 400 health, and once per
 		// activation.
 		if(health <400 && usingAbilityOne && !hasHealed){
-			cnaHeal = true;
+			canHeal = true;
 		}
 		// On death the four stats are written before the node is freed, because this node's values
 		// are lost after QueueFree.
@@ -687,7 +687,7 @@ public partial class PlayerScript : CharacterBody2D
 	}
 	/// <summary>
 	/// This runs every frame while the ability is active. Each frame adds a new strike child,
-	/// placed by movement direction, and the ability ends once stupidTimer drops to 0 or below (0.1
+	/// placed by movement direction, and the ability ends once powerSwordTimer drops to 0 or below (0.1
 	/// seconds per use).
 	/// </summary>
 	public void UsePowerSword(double delta){
@@ -696,12 +696,12 @@ public partial class PlayerScript : CharacterBody2D
 		AddChild(newPowerSword);
 		
 		canMove = false;
-		stupidTimer -= delta;
+		powerSwordTimer -= delta;
 		// Keeping the cooldown at its base value while active means the cooldown only starts
 		// counting once the ability ends.
 		abilityOneCooldown = abilityOneBaseCooldown;
-		if(stupidTimer <= 0){
-			stupidTimer = 0.1;
+		if(powerSwordTimer <= 0){
+			powerSwordTimer = 0.1;
 			usingAbilityOne = false;
 			canUseAbilityOne = false;
 			locationDetermined = false;
@@ -736,16 +736,16 @@ public partial class PlayerScript : CharacterBody2D
 		abilityOneDuration -= delta;
 		abilityOneCooldown = abilityOneBaseCooldown;
 		// Health from 300 to 399 is topped up to 400, and health below 300 gains 100. Both
-		// branches consume cnaHeal, so only one heal happens per activation.
-		if(health < 400 && health >= 300 && cnaHeal){
+		// branches consume canHeal, so only one heal happens per activation.
+		if(health < 400 && health >= 300 && canHeal){
 			health = 400;
-			cnaHeal = false;
+			canHeal = false;
 			hasHealed = true;
 			
 		}
-		else if(health <300 && cnaHeal){
+		else if(health <300 && canHeal){
 			health += 100;
-			cnaHeal = false;
+			canHeal = false;
 			hasHealed = true;
 		}
 		GD.Print("Burst of Hate Active");

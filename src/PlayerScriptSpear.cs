@@ -55,13 +55,13 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	//BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS BOOLS
 	bool canUseAbilityOne;
 	bool usingAbilityOne;
-	bool cnaHeal;
+	bool canHeal;
 	bool hasHealed;
 	bool canMove;
 	double blockingTimer = 2.0;
 	public bool canBeHit;
 	
-	private double stupidTimer;
+	private double strongThrustTimer;
 	
 	public int numberOfPots;
 	
@@ -118,20 +118,20 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		}
 		if(File.Exists(weaponFile))
 		{
-			string answer = File.ReadAllText(weaponFile);
-			if(answer == "1165")
+			string weaponType = File.ReadAllText(weaponFile);
+			if(weaponType == "1165")
 			{
 				damage += 500;
 			}
 		}
 		
-		string b = File.ReadAllText(levelFile);
+		string levelType = File.ReadAllText(levelFile);
 		
 		
-		GD.Print(b);
+		GD.Print(levelType);
 		GD.Print(level);
 		
-		level = int.Parse(b);
+		level = int.Parse(levelType);
 		
 		Money = int.Parse(File.ReadAllText(moneyFile));
 		
@@ -170,7 +170,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			abilityOneDuration = 1.0;
 			abilityOneBaseDuration = abilityOneDuration;
 			abilityOneBaseCooldown = abilityOneCooldown;
-			stupidTimer = 0.1;
+			strongThrustTimer = 0.1;
 			abilityOneDamage = 300; 
 			canUseAbilityOne = true;
 		}
@@ -406,12 +406,12 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				}
 				else if(wrathOfSpear == true)
 				{
-					UseFocus(delta);
+					UseWrathOfSpear(delta);
 				}
 			}
 			
 			// The cooldown only counts down while the ability is inactive. UseStrongThrust and
-			// UseFocus reset it to the base value every frame, so the cooldown effectively starts
+			// UseWrathOfSpear reset it to the base value every frame, so the cooldown effectively starts
 			// when the ability ends.
 			if(usingAbilityOne == false)
 			{
@@ -434,11 +434,11 @@ public partial class PlayerScriptSpear : CharacterBody2D
 				abilityOneDuration = abilityOneBaseDuration;
 				usingAbilityOne = false;
 			}
-			// cnaHeal is armed at most once per activation. hasHealed stays true until the ability
+			// canHeal is armed at most once per activation. hasHealed stays true until the ability
 			// ends, because the not-using branch above clears it.
 			if(health < 400.0 && usingAbilityOne == true && hasHealed == false)
 			{
-				cnaHeal = true;
+				canHeal = true;
 			}
 			
 			
@@ -927,7 +927,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	/// This is called every frame while the ability is active. Speed and damage return to base in
 	/// _Process once the ability ends.
 	/// </summary>
-	public void UseFocus(double delta)
+	public void UseWrathOfSpear(double delta)
 	{
 		moveSpeed = boostedSpeed;
 		damage = boostedDamage;
@@ -940,16 +940,16 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		
 		// This heals once per activation. From 350 health it fills to 400, and from 250 it adds
 		// 100 to reach 350.
-		if(health < 400.0f && health >= 300.0f &&cnaHeal == true)
+		if(health < 400.0f && health >= 300.0f &&canHeal == true)
 		{
 			health = 400.0f;
-			cnaHeal = false;
+			canHeal = false;
 			hasHealed = true;
 		}
-		else if(health < 300.0f && cnaHeal == true)
+		else if(health < 300.0f && canHeal == true)
 		{
 			health += 100.0f;
-			cnaHeal = false;
+			canHeal = false;
 			hasHealed = true;
 		}
 		GD.Print("Focus active");

@@ -83,7 +83,7 @@ public class EnemyTests : GameTest
 			game.Step();
 			wall = fireSlime.GetChild(fireSlime.GetChildCount() - 1) as FireWallScript;
 		}
-		Assert.False(fireSlime.canUseFirwall);
+		Assert.False(fireSlime.canUseFireWall);
 		game.Step(590);
 		Assert.True(wall.IsInsideTree());
 		for (int i = 0; i < 20 && wall.IsInsideTree(); i++)
@@ -91,6 +91,6 @@ public class EnemyTests : GameTest
 			game.Step();
 		}
 		Assert.False(wall.IsInsideTree());
-		Assert.True(fireSlime.canUseFirwall);
+		Assert.True(fireSlime.canUseFireWall);
 	}
 }
