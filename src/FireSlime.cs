@@ -306,12 +306,12 @@ public partial class FireSlime : CharacterBody2D
 
 	private void OnPlayerExited(Node body)
 	{
-		if (body is PlayerScript exit)
+		if (body is PlayerScript)
 		{
 			target = null;
 		}
 
-		if (body is PlayerScriptSpear spearExit)
+		if (body is PlayerScriptSpear)
 		{
 			target = null;
 		}

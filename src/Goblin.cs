@@ -383,12 +383,12 @@ public partial class Goblin : CharacterBody2D
     {
         // Clears only the chase target; the player references stay set, so contact damage, hit
         // handling and death rewards still use them.
-        if (body is PlayerScript body1)
+        if (body is PlayerScript)
         {
             target = null;
         }
 
-        if(body is PlayerScriptSpear body2)
+        if(body is PlayerScriptSpear)
         {
             target = null;
         }

@@ -55,7 +55,7 @@ public partial class MenuScript : Node
 			GD.Print("File Deleted");
 		}
 
-		File.WriteAllText(filePath, save.ToString());
+		File.WriteAllText(filePath, save);
 		GD.Print("String saved to file: " + filePath);
 	}
 

@@ -127,7 +127,7 @@ public partial class PauseMenu : Node
 		// The level is saved to the same file that MenuScript.LoadGame reads back.
 		string currentScene = GetTree().CurrentScene.SceneFilePath;
 
-		File.WriteAllText(saveFile, currentScene.ToString());
+		File.WriteAllText(saveFile, currentScene);
 	}
 
 	public void OnQuit()

@@ -180,7 +180,6 @@ public partial class PlayerScript : CharacterBody2D
 
     public override void _Process(double delta)
     {
-		 CollisionShape2D collisionShape2D = GetNode<CollisionShape2D>("CollisionShape2D");
          // Only one branch runs per frame. A single held direction takes its own branch, and two held
          // directions on different axes take a diagonal branch below.
          if(Input.IsActionPressed("move_right") && !Input.IsActionPressed("move_up") && !Input.IsActionPressed("move_down") && canMove){
@@ -399,7 +398,7 @@ public partial class PlayerScript : CharacterBody2D
 			isRight = false;
 			isUp = false; 
            	isDown = false;
-			isIdle = false;;
+			isIdle = false;
       }
       else if(isMovingUp && !isMovingRight && !isMovingLeft && !isAttacking){
           	velocity.Y = -moveSpeed;
@@ -563,7 +562,6 @@ public partial class PlayerScript : CharacterBody2D
 			
 			if(!isAttacking && body.IsInGroup("Slime") && !isblocking && !isDashing){
 				if(body is SlimeEnemy){
-					Node slimeEnemy = body;
 					// Looking the body up by its own path returns the same node, cast to its enemy
 					// type so its attack value can be read.
 					SlimeEnemy slimeEnemyNode = GetNode<SlimeEnemy>(body.GetPath());
@@ -571,7 +569,6 @@ public partial class PlayerScript : CharacterBody2D
 					canbeHit = true;
 				}
 				else if(body is FireSlime){
-					Node fireSlime = body;
 					FireSlime fireSlimeNode = GetNode<FireSlime>(body.GetPath());
 					health -= fireSlimeNode.attack;
 					canbeHit = true;
@@ -583,7 +580,6 @@ public partial class PlayerScript : CharacterBody2D
 			
 			if(body.IsInGroup("Goblin")){
 				if(body is Goblin){
-					Node goblin = body;
 					Goblin goblinEnemyNode = GetNode<Goblin>(body.GetPath());
 					health -= goblinEnemyNode.attack;
 					canbeHit = true;

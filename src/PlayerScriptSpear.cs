@@ -113,8 +113,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		}
 		if(File.Exists(potionFile))
 		{
-			string a = File.ReadAllText(potionFile);
-			numberOfPots = int.Parse(a);
+			numberOfPots = int.Parse(File.ReadAllText(potionFile));
 		}
 		if(File.Exists(weaponFile))
 		{
@@ -153,7 +152,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			
 			// linetoRead is 1-based. ElementAtOrDefault gives null for an empty file, which
 			// matches neither ability name.
-			ability = (File.ReadLines(filepath).ElementAtOrDefault(linetoRead-1));
+			ability = File.ReadLines(filepath).ElementAtOrDefault(linetoRead-1);
 			
 		}
 		else
@@ -220,7 +219,6 @@ public partial class PlayerScriptSpear : CharacterBody2D
 
 	public override void _Process(double delta)
 	{
-		AnimatedSprite2D AnimatedSprite2D = GetNode<AnimatedSprite2D>("AnimatedSprite2D");
 		// Only the first matching branch runs. Two held keys on different axes skip the single-key
 		// branches and take a diagonal one.
 		if (Input.IsActionPressed("move_right") == true && Input.IsActionPressed("move_up") == false && Input.IsActionPressed("move_down") == false && canMove == true)
@@ -711,8 +709,6 @@ public partial class PlayerScriptSpear : CharacterBody2D
 	   {
 			if(body is SlimeEnemy)
 			{
-				Node node = body;
-				
 				// The attack value is read from the enemy's own script through its node path.
 				SlimeEnemy script =
 				GetNode<SlimeEnemy>(body.GetPath());
@@ -722,8 +718,6 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			}
 			else if(body is FireSlime)
 			{
-				Node node = body;
-				
 				FireSlime script =
 				GetNode<FireSlime>(body.GetPath());
 				health -= script.attack;
@@ -739,8 +733,6 @@ public partial class PlayerScriptSpear : CharacterBody2D
 		{
 			if(body is Goblin)
 			{
-				Node node = body;
-				
 				Goblin script =
 				GetNode<Goblin>(body.GetPath());
 				health -= script.attack;

@@ -48,7 +48,6 @@ public partial class PlayerUI : Control
             eXP.Text = "EXP: " + playerScript.Experience;
             cooldown.Value = playerScript.abilityOneCooldown;
             cooldown.MaxValue = playerScript.abilityOneBaseCooldown;         
-            int potionsCollection = playerScript.numberOfPots;
             // Only the sword branch shows the potion count. For a spear character, the label keeps
             // whatever visibility and text the scene gave it.
             Potions.Visible = true;

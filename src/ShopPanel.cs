@@ -15,9 +15,6 @@ private int numberofPots;
 public int linetoRead = 1;
 public override void _Ready()
 	{
-		
-		TextureRect sword = GetNode<Node>("Weapon Specific").GetNode<TextureRect>("Sword");
-		TextureRect spear = GetNode<Node>("Weapon Specific").GetNode<TextureRect>("Spear");
 		GD.Print(weapon);
 		// Only the first line of the chosen-weapon file is read; an empty file leaves weapon null,
 		// so neither picture is shown.

@@ -247,7 +247,7 @@ public partial class SlimeEnemy : CharacterBody2D
 				// QueueFree only deletes the node at the end of the frame, so the rest of this
 				// frame still runs movement and updates the bar.
 				QueueFree();
-			} else if (spearPlayer != null & isBoss == false)
+			} else if (spearPlayer != null && isBoss == false)
 			{
 				spearPlayer.Experience += shouldUse.Next(lowEXP, highEXP);
 				spearPlayer.Money += shouldUse.Next(lowMoney, highMoney);
@@ -323,13 +323,13 @@ public partial class SlimeEnemy : CharacterBody2D
 	//Same thing as above but turns the target to null again if the players leaves.
 	private void OnPlayerExited(Node body)
 	{
-		if (body is PlayerScript player)
+		if (body is PlayerScript)
 		{
 			// Only the chase target is cleared. The player reference stays, so contact damage and
 			// death rewards still use it after the player leaves.
 			target = null;
 		}
-		if (body is PlayerScriptSpear spear)
+		if (body is PlayerScriptSpear)
 		{
 			target = null;
 		}
