@@ -14,28 +14,28 @@ public partial class CampScreen : Control
 	{
 	}
 public void ExploreButton() { 
-		Control panel = GetNode<Control>("Explore Panel");
-		Control panel2 = GetNode<Control>("Shop Panel");
+		Control explorePanel = GetNode<Control>("Explore Panel");
+		Control shopPanel = GetNode<Control>("Shop Panel");
 		// Toggles this panel; opening it hides the shop panel so only one shows at a time.
-		if (panel.Visible == true){
-			panel.Visible= false;
+		if (explorePanel.Visible == true){
+			explorePanel.Visible= false;
 		}
-		else if (panel.Visible == false){
-			panel.Visible= true;
-			panel2.Visible= false;
+		else if (explorePanel.Visible == false){
+			explorePanel.Visible= true;
+			shopPanel.Visible= false;
 
 		}
 	}
 	public void ShopButton() { 
-		Control panel = GetNode<Control>("Shop Panel");
-		Control panel2 = GetNode<Control>("Explore Panel");
+		Control shopPanel = GetNode<Control>("Shop Panel");
+		Control explorePanel = GetNode<Control>("Explore Panel");
 		// Mirrors ExploreButton with the panels swapped.
-		if (panel.Visible == true){
-			panel.Visible= false;
+		if (shopPanel.Visible == true){
+			shopPanel.Visible= false;
 		}
-		else if (panel.Visible == false){
-			panel.Visible= true;
-			panel2.Visible= false;
+		else if (shopPanel.Visible == false){
+			shopPanel.Visible= true;
+			explorePanel.Visible= false;
 		}
 	}
 	public void QuitButton() { 

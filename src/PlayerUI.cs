@@ -37,21 +37,21 @@ public partial class PlayerUI : Control
         var cooldown = GetNode<ProgressBar>("Skill Cooldown");
         var level = GetNode<Label>("Level");
         var money = GetNode<Label>("Money");
-        var eXP = GetNode<Label>("EXP");
-        var Potions = GetNode<Label>("Potions");
+        var experience = GetNode<Label>("EXP");
+        var potions = GetNode<Label>("Potions");
 
         if(playerScript != null)
         {
             health.Value = playerScript.health;
             level.Text = "Level: " + playerScript.level;
             money.Text = "Money: " + playerScript.Money;
-            eXP.Text = "EXP: " + playerScript.Experience;
+            experience.Text = "EXP: " + playerScript.Experience;
             cooldown.Value = playerScript.abilityOneCooldown;
             cooldown.MaxValue = playerScript.abilityOneBaseCooldown;         
             // Only the sword branch shows the potion count. For a spear character, the label keeps
             // whatever visibility and text the scene gave it.
-            Potions.Visible = true;
-            Potions.Text = "Healing potions: " + playerScript.numberOfPots;
+            potions.Visible = true;
+            potions.Text = "Healing potions: " + playerScript.numberOfPots;
         }
 
         if(spearPlayer != null)
@@ -59,7 +59,7 @@ public partial class PlayerUI : Control
             health.Value = spearPlayer.health;
             level.Text = "Level: " + spearPlayer.level;
             money.Text = "Money: " + spearPlayer.Money;
-            eXP.Text = "EXP: " + spearPlayer.Experience;
+            experience.Text = "EXP: " + spearPlayer.Experience;
             cooldown.Value = spearPlayer.abilityOneCooldown;
             cooldown.MaxValue = spearPlayer.abilityOneBaseCooldown;
 
