@@ -170,7 +170,7 @@ public partial class PlayerScriptSpear : CharacterBody2D
 			abilityOneBaseDuration = abilityOneDuration;
 			abilityOneBaseCooldown = abilityOneCooldown;
 			strongThrustTimer = 0.1;
-			abilityOneDamage = 300; 
+			abilityOneDamage = strongThrustDamage;
 			canUseAbilityOne = true;
 		}
 		
